@@ -87,5 +87,6 @@ public class NotificationScript : MonoBehaviour {
 	}
 	
 	public void CancelAllNotifications () { 
+		NotificationManager.CancelAll();
     }
 }

@@ -257,7 +257,7 @@ public class PanelBotScript : MonoBehaviour {
 	public void ask_pet_mirror() {
 		// The mirror stays locked before day 10, and the lock panel is given 10 as the unlock day.
 		if (PlayerPrefs.GetInt("nbr_day", 1) < 10) {
-			panelLockScript.define_item(10, PanelLockScript.items_lock.mirror);
+			panelLockScript.define_item(10, PanelLockScript.items_lock.mirroir);
 		}
 		else if (GameObject.FindWithTag("kitten") != null && define_kitten()) {
             TaskScript.valid_task(TaskScript.list_task.mirror_game);

@@ -84,12 +84,12 @@ public class PanelShowPriceScript : MonoBehaviour
 		
 	public void pay()
 	{
-		// Needs 7 gems to pass the check but takes 3, and none at tutorial step 12.
+		// Needs 7 gems and takes them, none at tutorial step 12.
 		if(curr_state == state.wake_up	&&	settings.emerald >= 7)
 		{
 			panelSleep.pay_wake_up();
             if(PlayerPrefs.GetInt("tutorial", 0) != 12)
-                settings.emerald -= 3;
+                settings.emerald -= 7;
             
 		}
 		else if(curr_state == state.wake_up	&&	!panelBot)
