@@ -16,7 +16,9 @@ public class WoolGameScript : MonoBehaviour {
 	}
 
 	void Update() {
-		if (kitten != null) {
+		// A sleeping kitten stops watching the wool.
+		if (kitten != null && kitten.curr_state != KittenControllerScript.state.go_sleep
+			&& kitten.curr_state != KittenControllerScript.state.sleep) {
 			foreach (LookAtScript lookAtScript in kitten_head.all_lookat) {
 				lookAtScript.active = true;
 				lookAtScript.target = game.transform.position;
