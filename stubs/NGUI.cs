@@ -5,7 +5,8 @@ using UnityEngine;
 
 public class UILabel : MonoBehaviour
 {
-    public string text = "";
+    /// <summary>A property, as NGUI's: the start types into a field with `LABEL set_text TEXT`.</summary>
+    public string text { get; set; } = "";
 }
 
 public class UISprite : MonoBehaviour
