@@ -26,11 +26,9 @@ namespace UnityEngine
 
         public static implicit operator bool(Object o) => o != null;
 
-        public static void DontDestroyOnLoad(Object target) => Owner(target).kept = true;
+        public static void DontDestroyOnLoad(Object target) => ((GameObject)target).kept = true;
 
-        public static void DestroyImmediate(Object target) => Owner(target).Destroy();
-
-        static GameObject Owner(Object target) => target as GameObject ?? ((Component)target).gameObject;
+        public static void DestroyImmediate(Object target) => ((GameObject)target).Destroy();
     }
 
     public class GameObject : Object
