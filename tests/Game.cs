@@ -25,15 +25,15 @@ public static class Game
         Restart(scene);
     }
 
-    /// <summary>The game started again with the values saved so far.</summary>
-    public static void Restart(string scene = "level")
+    /// <summary>The game started again with the values saved so far, on a machine in that language.</summary>
+    public static void Restart(string scene = "level", SystemLanguage language = SystemLanguage.English)
     {
         EngineLoop.Reset();
         NotificationManager.CancelAll();
         typeof(NotificationScript).GetField("exist", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
         KittenStatsScript.no_sleep = false;
         Purchaser.m_StoreController = null;
-        Application.systemLanguage = SystemLanguage.English;
+        Application.systemLanguage = language;
         Application.LoadLevel(scene);
         EngineLoop.Frame(EngineLoop.FrameTime);
     }

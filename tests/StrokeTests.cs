@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using Assets.SimpleAndroidNotifications;
 using UnityEngine;
 using Xunit;
@@ -34,11 +33,8 @@ public class StrokeTests
     [InlineData(SystemLanguage.Korean, "Nyaong !!")]
     public void Level_start_schedules_four_reminders_in_the_system_language(SystemLanguage language, string title)
     {
-        Game.Load();
-        typeof(NotificationScript).GetField("exist", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-        Application.systemLanguage = language;
-        Application.LoadLevel("level");
-        Game.Wait(0.02f);
+        PlayerPrefs.DeleteAll();
+        Game.Restart("level", language);
 
         Assert.Equal(new[] { 0.25, 1, 7, 21 }, NotificationManager.pending.Select(n => Math.Round((n.due - DateTime.Now).TotalDays, 2)));
         Assert.All(NotificationManager.pending, n => Assert.Equal(title, n.title));
