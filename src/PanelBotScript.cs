@@ -63,8 +63,10 @@ public class PanelBotScript : MonoBehaviour {
 	}
 	
 	void Update() {
-		if (Input.GetKeyDown(KeyCode.L)) // debug
+#if UNITY_EDITOR
+		if (Input.GetKeyDown(KeyCode.L)) // debug, in the editor only
 			PlayerPrefs.DeleteAll();
+#endif
 		
 		if (Input.GetKeyDown(KeyCode.Escape)) {
 			tweenPanelClose.Toggle();
@@ -235,6 +237,7 @@ public class PanelBotScript : MonoBehaviour {
         Debug.Log("RESET PANEL");
         button_action[0].SetActive(true);
 		button_action[1].SetActive(false);
+		all_progress.SetActive(true);
 		all_games.SetActive(false);
 	}
 	

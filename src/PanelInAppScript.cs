@@ -103,14 +103,14 @@ public class PanelInAppScript : MonoBehaviour
             if (this.freeEmeraldIcon == null)
             {
                 // After a level load the serialized reference may be gone, so the icon is found
-                // again by name; the find returns null if no object has that name.
-                this.freeEmeraldIcon = GameObject.Find("FreeEmeraldIcon").gameObject;
+                // again by name; with no object of that name there is no icon to update.
+                this.freeEmeraldIcon = GameObject.Find("FreeEmeraldIcon");
             }
-            if (this.canGetEmerald)
+            if (this.freeEmeraldIcon && this.canGetEmerald)
             {
                 this.freeEmeraldIcon.SetActive(true);
             }
-            else
+            else if (this.freeEmeraldIcon)
             {
                 this.freeEmeraldIcon.SetActive(false);
             }

@@ -9,7 +9,10 @@ public class PanelTests
     [Fact]
     public void Panels_open_one_at_a_time_close_and_quit()
     {
-        Game.Load();
+        Game.Load("level", ("_emerald", 3));
+        Input.PressKey(KeyCode.L);
+        Game.Wait(0.1f);
+        Assert.Equal(3, PlayerPrefs.GetInt("_emerald"));
         Game.Get<PanelButtonScript>("Panel_button").Toggle_panel();
         Game.Wait(1);
         Assert.True(Game.IsOpen("Panel_button"));
@@ -74,6 +77,9 @@ public class PanelTests
         Assert.False(InApp.freeEmeraldIcon.activeSelf);
         InApp.buy_50();
         Assert.Equal(8, Game.Settings.emerald);
+
+        UnityEngine.Object.DestroyImmediate(InApp.freeEmeraldIcon);
+        Assert.DoesNotContain("Exception", Game.Output(() => EngineLoop.SendAll("OnLevelWasLoaded", 1)));
     }
 
     [Fact]
