@@ -36,6 +36,7 @@ public static class Program
                 Console.WriteLine("Error: " + (e.InnerException ?? e).Message);
             }
         }
+        PlayerPrefs.Save();
     }
 
     static void Command(string[] words)

@@ -218,7 +218,7 @@ namespace UnityEngine
 
     public enum SystemLanguage { English, French, Korean, Russian, Chinese, ChineseSimplified, ChineseTraditional }
 
-    /// <summary>Saved values, kept in memory and, once the host opens a file, written back to it as key=value lines.</summary>
+    /// <summary>Saved values, kept in memory and, once the host opens a file, written back to it as key=value lines on Save.</summary>
     public static class PlayerPrefs
     {
         static readonly Dictionary<string, string> values = new Dictionary<string, string>();
@@ -240,21 +240,11 @@ namespace UnityEngine
 
         public static void SetInt(string key, int value) => SetString(key, value.ToString(CultureInfo.InvariantCulture));
 
-        public static void SetString(string key, string value)
-        {
-            if (values.TryGetValue(key, out string old) && old == value)
-                return;
-            values[key] = value;
-            Save();
-        }
+        public static void SetString(string key, string value) => values[key] = value;
 
-        public static void DeleteAll()
-        {
-            values.Clear();
-            Save();
-        }
+        public static void DeleteAll() => values.Clear();
 
-        static void Save()
+        public static void Save()
         {
             if (file != null)
                 File.WriteAllLines(file, values.Select(p => p.Key + "=" + p.Value));
