@@ -89,8 +89,8 @@ public class MoveHeadKittenScript : MonoBehaviour {
 				lookAtScript.reset();
 			}
 			
-			foreach (LookAtScript lookAtScript2 in all_lookat){
-				lookAtScript2.active = true;
+			foreach (LookAtScript lookAtScript in all_lookat){
+				lookAtScript.active = true;
 			}
 		}
 		

@@ -152,18 +152,18 @@ public class PanelInAppScript : MonoBehaviour
 
     public void Toggle()
     {
-        bool flag = false;
+        bool isOpen = false;
         // A panel counts as open while its x scale is above zero; the check is made before
         // CloseAll shrinks it.
         if (this.tweenScale.transform.localScale.x > 0f)
         {
-            flag = true;
+            isOpen = true;
         }
         if (this.panelManager)
         {
             this.panelManager.CloseAll();
         }
-        if (flag)
+        if (isOpen)
         {
             this.tweenScale.PlayReverse();
         }
@@ -239,11 +239,11 @@ public class PanelInAppScript : MonoBehaviour
             // Clearing the flag stops Awake from treating the reward as claimable on the next
             // launch.
             PlayerPrefs.SetInt("xJkDevice", 0);
-            DateTime dateTime = new DateTime(2000, 1, 1, 8, 0, 0, DateTimeKind.Utc);
+            DateTime epoch = new DateTime(2000, 1, 1, 8, 0, 0, DateTimeKind.Utc);
             // Seconds since the same fixed UTC epoch used by time_to_collect; both must use the
             // same epoch or the countdown shifts.
-            int num = (int)(DateTime.UtcNow - dateTime).TotalSeconds;
-            this.startCollect = num;
+            int now = (int)(DateTime.UtcNow - epoch).TotalSeconds;
+            this.startCollect = now;
             PlayerPrefs.SetInt("startCollect", this.startCollect);
             this.TimeSec = this.time_to_collect();
             this.format_time();
@@ -339,11 +339,11 @@ public class PanelInAppScript : MonoBehaviour
     /// </summary>
     public int time_to_collect()
     {
-        DateTime dateTime = new DateTime(2000, 1, 1, 8, 0, 0, DateTimeKind.Utc);
-        int num = (int)(DateTime.UtcNow - dateTime).TotalSeconds;
+        DateTime epoch = new DateTime(2000, 1, 1, 8, 0, 0, DateTimeKind.Utc);
+        int now = (int)(DateTime.UtcNow - epoch).TotalSeconds;
         // Relies on startCollect, which is 0 when nothing is saved, so the result is hugely
         // negative and the reward is available.
-        return this.timeCollect - (num - this.startCollect);
+        return this.timeCollect - (now - this.startCollect);
     }
 
     public void buy_100()

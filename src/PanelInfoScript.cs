@@ -151,28 +151,28 @@ public class PanelInfoScript : MonoBehaviour
     {
         // Sleep is left out of the average. Mood 8000, hunger 6000, poop 4000 and fur 2000 average
         // to 5000, the 0.8 s pulse tier.
-        int num = (this.stats.my_mood + this.stats.my_hunger + this.stats.my_poop + this.stats.my_fur) / 4;
+        int average = (this.stats.my_mood + this.stats.my_hunger + this.stats.my_poop + this.stats.my_fur) / 4;
         // Rewinding first makes every tier start its pulse from the beginning; the lower the
         // average, the faster the pulse.
         this.buttonScale.ResetToBeginning();
-        if (num >= 7000)
+        if (average >= 7000)
         {
             this.buttonScale.enabled = false;
             this.spriteCatInfo.color = this.color_state[0];
         }
-        else if (num >= 5000)
+        else if (average >= 5000)
         {
             this.buttonScale.enabled = true;
             this.buttonScale.duration = 0.8f;
             this.spriteCatInfo.color = this.color_state[1];
         }
-        else if (num >= 3000)
+        else if (average >= 3000)
         {
             this.buttonScale.enabled = true;
             this.buttonScale.duration = 0.5f;
             this.spriteCatInfo.color = this.color_state[2];
         }
-        else if (num >= 0)
+        else if (average >= 0)
         {
             this.buttonScale.enabled = true;
             this.buttonScale.duration = 0.2f;

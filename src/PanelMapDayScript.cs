@@ -116,8 +116,8 @@ public class PanelMapDayScript : MonoBehaviour
         {
             this.tweenJump.enabled = false;
             // The saved day count (default 1) picks the node; its value must be at least 1.
-            int @int = PlayerPrefs.GetInt("nbr_day", 1);
-            Vector3 localPosition = this.all_day[@int - 1].transform.localPosition;
+            int day = PlayerPrefs.GetInt("nbr_day", 1);
+            Vector3 localPosition = this.all_day[day - 1].transform.localPosition;
             localPosition = new Vector3(localPosition.x, localPosition.y + 45f, localPosition.z);
             this.t_head.localPosition = localPosition;
         }

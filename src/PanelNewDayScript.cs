@@ -34,15 +34,15 @@ public class PanelNewDayScript : MonoBehaviour
 
     public void define_day(int day)
     {
-        bool flag = false;
+        bool isOpen = false;
         if (base.transform.localScale.x > 0f)
         {
-            flag = true;
+            isOpen = true;
         }
         // CloseAll may shrink this panel too, so the open state is read beforehand and the toggle
         // runs only if it was closed.
         this.panelManager.CloseAll();
-        if (!flag)
+        if (!isOpen)
         {
             this.tweenScale.Toggle();
         }

@@ -29,16 +29,16 @@ public class PanelNoMoneyScript : MonoBehaviour
     public void toggle()
     {
         // The open state is read before CloseAll, which may shrink this panel.
-        bool flag = false;
+        bool isOpen = false;
         if (base.transform.localScale.x > 0f)
         {
-            flag = true;
+            isOpen = true;
         }
         if (this.panelManager)
         {
             this.panelManager.CloseAll();
         }
-        if (!flag)
+        if (!isOpen)
         {
             this.tweenScale.Toggle();
         }
@@ -47,16 +47,16 @@ public class PanelNoMoneyScript : MonoBehaviour
 
     public void toggle_inapp()
     {
-        bool flag = false;
+        bool isOpen = false;
         if (base.transform.localScale.x > 0f)
         {
-            flag = true;
+            isOpen = true;
         }
         if (this.panelManager)
         {
             this.panelManager.CloseAll();
         }
-        if (!flag)
+        if (!isOpen)
         {
             this.tweenScale.Toggle();
             this.tweenScaleInApp.Toggle();
@@ -66,16 +66,16 @@ public class PanelNoMoneyScript : MonoBehaviour
 
     public void toggle_inapponly()
     {
-        bool flag = false;
+        bool isOpen = false;
         if (base.transform.localScale.x > 0f)
         {
-            flag = true;
+            isOpen = true;
         }
         if (this.panelManager)
         {
             this.panelManager.CloseAll();
         }
-        if (!flag)
+        if (!isOpen)
         {
             this.tweenScaleInApp.Toggle();
         }

@@ -34,13 +34,13 @@ public class PanelPotionScript : MonoBehaviour
 
     public void Toggle_panel()
     {
-        bool flag = false;
+        bool isOpen = false;
         if (this.tweenScale.transform.localScale.x > 0f)
         {
-            flag = true;
+            isOpen = true;
         }
         this.panelManager.CloseAll();
-        if (!flag)
+        if (!isOpen)
         {
             this.tweenScale.Toggle();
         }
@@ -66,14 +66,14 @@ public class PanelPotionScript : MonoBehaviour
         if (this.Check_emerald())
         {
             this.Define_last_kitten();
-            KittenStatsScript component = this.kitten_selected.GetComponent<KittenStatsScript>();
+            KittenStatsScript stats = this.kitten_selected.GetComponent<KittenStatsScript>();
             // Adds a full 10000 on top of the current value with no clamp here, so stats can go
             // above 10000.
-            component.my_hunger += 10000;
-            component.my_mood += 10000;
-            component.my_fur += 10000;
-            component.my_sleep += 10000;
-            component.my_poop += 10000;
+            stats.my_hunger += 10000;
+            stats.my_mood += 10000;
+            stats.my_fur += 10000;
+            stats.my_sleep += 10000;
+            stats.my_poop += 10000;
         }
     }
 

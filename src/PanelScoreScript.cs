@@ -14,7 +14,7 @@ public class PanelScoreScript : MonoBehaviour
     private TweenPosition tween_position;
     private int score;
     private bool only_once;
-    private int g;
+    private int gold;
     public AdsManagerScript adsManager;
 
     private void Awake()
@@ -41,7 +41,7 @@ public class PanelScoreScript : MonoBehaviour
         this.label_gold_fb_1.text = "x" + gold;
         this.label_gold_fb_2.text = "x" + gold;
         this.settings.gold += gold;
-        this.g = gold;
+        this.gold = gold;
         // The ads manager is optional and used only when the object named here exists in the
         // scene.
         if (this.adsManager)
