@@ -57,30 +57,28 @@ public class NotificationScript : MonoBehaviour {
 		notificationID_day7 = PlayerPrefs.GetInt("notificationID_day7", -1);
 		notificationID_day21 = PlayerPrefs.GetInt("notificationID_day21", -1);
 		
-		string str_notif = meow;
-		
 		// Cancelling first stops each launch from stacking duplicate reminders on top of earlier
 		// ones.
 		NotificationManager.CancelAll();
 
 		// Delays are in seconds: 6 h = 21600, 1 day = 86400, 7 days = 604800, 21 days = 1814400.
 		NotificationManager.SendWithAppIcon(TimeSpan.FromSeconds(6 * 60 * 60),
-		                                    str_notif,
+		                                    meow,
 		                                    string.Empty,
 		                                    new Color(0, 0.6f, 1),
 		                                    NotificationIcon.Heart, true);
 		NotificationManager.SendWithAppIcon(TimeSpan.FromSeconds(1 * 24 * 60 * 60),
-		                                    str_notif,
+		                                    meow,
 		                                    string.Empty,
 		                                    new Color(0, 0.6f, 1),
 		                                    NotificationIcon.Heart, true);
 		NotificationManager.SendWithAppIcon(TimeSpan.FromSeconds(7 * 24 * 60 * 60),
-		                                    str_notif,
+		                                    meow,
 		                                    string.Empty,
 		                                    new Color(0, 0.6f, 1),
 		                                    NotificationIcon.Heart, true);	
 		NotificationManager.SendWithAppIcon(TimeSpan.FromSeconds(21 * 24 * 60 * 60),
-		                                    str_notif,
+		                                    meow,
 		                                    string.Empty,
 		                                    new Color(0, 0.6f, 1),
 		                                    NotificationIcon.Heart, true);

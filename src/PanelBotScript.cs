@@ -140,7 +140,7 @@ public class PanelBotScript : MonoBehaviour {
 			toggle_panel();
 		}
 		else if (settings.nbr_food <= 0) {
-			labelEmpty.text = string.Empty + LanguageScript.get_string(27);
+			labelEmpty.text = LanguageScript.get_string(27);
 			panelManager.CloseAll();
 			tweenScaleEmpty.PlayForward();
 		}
@@ -152,8 +152,7 @@ public class PanelBotScript : MonoBehaviour {
 	}
 	
 	public void Game_food_finish() {
-		if (!define_kitten(
-		))
+		if (!define_kitten())
 			return;
 		kitten_script.action_eat();
 		toggle_panel();
@@ -167,7 +166,7 @@ public class PanelBotScript : MonoBehaviour {
 			toggle_panel();
 		}
 		else if (settings.nbr_poop <= 0) {
-			labelEmpty.text = string.Empty + LanguageScript.get_string(28);
+			labelEmpty.text = LanguageScript.get_string(28);
 			panelManager.CloseAll();
 			tweenScaleEmpty.PlayForward();
 		}

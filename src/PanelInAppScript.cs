@@ -242,8 +242,7 @@ public class PanelInAppScript : MonoBehaviour
             DateTime epoch = new DateTime(2000, 1, 1, 8, 0, 0, DateTimeKind.Utc);
             // Seconds since the same fixed UTC epoch used by time_to_collect; both must use the
             // same epoch or the countdown shifts.
-            int now = (int)(DateTime.UtcNow - epoch).TotalSeconds;
-            this.startCollect = now;
+            this.startCollect = (int)(DateTime.UtcNow - epoch).TotalSeconds;
             PlayerPrefs.SetInt("startCollect", this.startCollect);
             this.TimeSec = this.time_to_collect();
             this.format_time();
@@ -295,40 +294,19 @@ public class PanelInAppScript : MonoBehaviour
     /// </summary>
     private void format_time()
     {
-        int i = 0;
-        int j = 0;
-        int k = 0;
         string text = string.Empty;
-        k = this.TimeSec / 3600;
-        j = (this.TimeSec % 3600) / 60;
-        i = this.TimeSec % 60;
-        if (k > 0)
+        int h = this.TimeSec / 3600;
+        int min = (this.TimeSec % 3600) / 60;
+        int sec = this.TimeSec % 60;
+        if (h > 0)
         {
-            text = string.Concat(new object[]
-            {
-                text,
-                k,
-                LanguageScript.get_string(143),
-                " "
-            });
+            text = text + h + LanguageScript.get_string(143) + " ";
         }
-        if (j > 0)
+        if (min > 0)
         {
-            text = string.Concat(new object[]
-            {
-                text,
-                j,
-                LanguageScript.get_string(144),
-                " "
-            });
+            text = text + min + LanguageScript.get_string(144) + " ";
         }
-        text = string.Concat(new object[]
-        {
-            text,
-            i,
-            string.Empty,
-            LanguageScript.get_string(145)
-        });
+        text = text + sec + LanguageScript.get_string(145);
 
         this.labelCollect.text = text;
     }

@@ -7,7 +7,7 @@ using UnityEngine;
 public class PanelInfoScript : MonoBehaviour
 {
     public UISlider[] all_slider;
-    public UnityEngine.GameObject multiple_kitten;
+    public GameObject multiple_kitten;
     public KittenStatsScript stats;
     public UISprite[] kittens_icon;
     public TweenPosition first_tween;
@@ -118,11 +118,11 @@ public class PanelInfoScript : MonoBehaviour
     private void refresh_stats()
     {
         // Stats run from 0 to 10000, so 5000 fills half a bar.
-        this.all_slider[0].value = (float)this.stats.my_mood / 10000f;
-        this.all_slider[1].value = (float)this.stats.my_hunger / 10000f;
-        this.all_slider[2].value = (float)this.stats.my_poop / 10000f;
-        this.all_slider[3].value = (float)this.stats.my_fur / 10000f;
-        this.all_slider[4].value = (float)this.stats.my_sleep / 10000f;
+        this.all_slider[0].value = this.stats.my_mood / 10000f;
+        this.all_slider[1].value = this.stats.my_hunger / 10000f;
+        this.all_slider[2].value = this.stats.my_poop / 10000f;
+        this.all_slider[3].value = this.stats.my_fur / 10000f;
+        this.all_slider[4].value = this.stats.my_sleep / 10000f;
         // Values below 1% are snapped to zero, so a nearly empty stat shows an empty bar.
         if (this.all_slider[0].value < 0.01f)
         {

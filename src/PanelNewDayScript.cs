@@ -178,17 +178,13 @@ public class PanelNewDayScript : MonoBehaviour
     /// </summary>
     private void above_11()
     {
-        GameObject[] array = this.all_items_go;
-        for (int i = 0; i < array.Length; i++)
+        foreach (GameObject item in this.all_items_go)
         {
-            GameObject gameObject = array[i];
-            gameObject.SetActive(false);
+            item.SetActive(false);
         }
-        array = this.all_ears;
-        for (int i = 0; i < array.Length; i++)
+        foreach (GameObject ear in this.all_ears)
         {
-            GameObject gameObject2 = array[i];
-            gameObject2.SetActive(false);
+            ear.SetActive(false);
         }
         this.mid_go[0].SetActive(false);
         this.mid_go[1].SetActive(true);
@@ -196,17 +192,13 @@ public class PanelNewDayScript : MonoBehaviour
 
     private void reload_items()
     {
-        GameObject[] array = this.all_items_go;
-        for (int i = 0; i < array.Length; i++)
+        foreach (GameObject item in this.all_items_go)
         {
-            GameObject gameObject = array[i];
-            gameObject.SetActive(true);
+            item.SetActive(true);
         }
-        array = this.all_ears;
-        for (int i = 0; i < array.Length; i++)
+        foreach (GameObject ear in this.all_ears)
         {
-            GameObject gameObject2 = array[i];
-            gameObject2.SetActive(false);
+            ear.SetActive(false);
         }
         // Ears 4 and 5 stay visible by default; the day cases turn them off.
         this.all_ears[4].SetActive(true);

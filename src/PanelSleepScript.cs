@@ -126,7 +126,7 @@ public class PanelSleepScript : MonoBehaviour
 		if(min > 0)
 			result_reste = result_reste + min + LanguageScript.get_string(144) + " ";
 		
-		result_reste = result_reste + sec + "" + LanguageScript.get_string(145);
+		result_reste = result_reste + sec + LanguageScript.get_string(145);
 		
 		labelTime.text = result_reste;
 	}
